@@ -11,8 +11,8 @@ public class enemyAnimations : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (enemy.enemytype == Enemy.enemyType.EvalDNA){
-            if (enemy.animationtype == Enemy.animationType.Neutral) {
+        if (enemy.enemytype == Enemy.enemyType.Monkey){
+            if (enemy.animationtype == Enemy.animationType.Idle) {
                 animation.CrossFade("idle");
             }
             if (enemy.animationtype == Enemy.animationType.Forward) 
@@ -62,8 +62,8 @@ public class enemyAnimations : MonoBehaviour {
                 animation.CrossFade("trap");
             }
         }
-        if (enemy.enemytype == Enemy.enemyType.EvalDNA && enemy.creaturetype == Enemy.creatureType.EvilScientist) {
-            if (enemy.animationtype == Enemy.animationType.Neutral) {
+        if (enemy.enemytype == Enemy.enemyType.Monkey && enemy.creaturetype == Enemy.creatureType.EvilScientist) {
+            if (enemy.animationtype == Enemy.animationType.Idle) {
                 animation.CrossFade("idle");
             }
             if (enemy.animationtype == Enemy.animationType.Forward)

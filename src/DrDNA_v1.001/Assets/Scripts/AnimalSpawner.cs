@@ -131,7 +131,7 @@ public class AnimalSpawner : MonoBehaviour {
 		else if(eScript.enemytype==Enemy.enemyType.Bunny){
 			eScript.bunnyHopRate += (this.bunnyHopAddPerStage*Interface.difficultyRating);
 		}
-		else if(eScript.enemytype==Enemy.enemyType.Base && eScript.creaturetype==Enemy.creatureType.Dragon){
+		else if(eScript.enemytype==Enemy.enemyType.Monkey && eScript.creaturetype==Enemy.creatureType.Dragon){
 			eScript.enemySpeed += (this.dragonSpeedAddPerStage*Interface.difficultyRating);
 		}
 	}

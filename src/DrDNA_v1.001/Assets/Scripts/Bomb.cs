@@ -558,7 +558,7 @@ public class Bomb : MonoBehaviour {
 		Enemy.creatureType type = subjectScript.creaturetype;
 		bool big = subjectScript.isBig;
 		int outNumber = 0;
-		if(type == Enemy.creatureType.Base && big == false){
+		if(type == Enemy.creatureType.Rabbit && big == false){
 			outNumber = 1;
 		}else if(type == Enemy.creatureType.Frill && big == false){
 			outNumber = 2;
@@ -576,7 +576,7 @@ public class Bomb : MonoBehaviour {
 			outNumber = 8;
 		}else if(type == Enemy.creatureType.EvilScientist && big == false){
 			outNumber = 9;
-		}else if(type == Enemy.creatureType.Base && big == true){
+		}else if(type == Enemy.creatureType.Rabbit && big == true){
 			outNumber = 10;
 		}else if(type == Enemy.creatureType.Frill && big == true){
 			outNumber = 11;

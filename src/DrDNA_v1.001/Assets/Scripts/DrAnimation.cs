@@ -11,7 +11,7 @@ public class DrAnimation : MonoBehaviour {
 	
 	// Update is called once per frame
 	private void Update () {
-		if(doctor.walkingdirection == DrController.walkingDirection.None){
+		if(doctor.walkingdirection == DrController.walkingDirection.Idle){
 			animation.CrossFade("Idle");
 		}
 		if(doctor.walkingdirection == DrController.walkingDirection.Forward){

@@ -14,7 +14,7 @@ namespace DrDNA.Example
 
 		static GameObject projectile, bomb, bombBlast, cloud, transition, tractor, seeker, monkeyToss, stunFX, stunFXBig, trapFX;
 		static GameObject lifeUp, healthUp, stageClear, popUp, goo;
-		static readonly Dictionary<Enemy.creatureType, GameObject> creatures = new Dictionary<Enemy.creatureType, GameObject>();
+		public static readonly Dictionary<Enemy.creatureType, GameObject> Creatures = new Dictionary<Enemy.creatureType, GameObject>();
 
 		const string GunPath = "curve9/curve10/root_jt/waist_jt/rib_jt/chest_jt/r_shoulder_jt/r_elbow_jt/r_hand_jt/gunSpin_jt/stunGun1:headusOBJexport/pCube5";
 
@@ -22,8 +22,8 @@ namespace DrDNA.Example
 		{
 			BuildPrefabs();
 			Engine.RegisterScene("Start", BuildStart);
-			Engine.RegisterScene("Tutorial", () => Art(Obj("Tutorial").AddComponent<Tutorial>()));
-			Engine.RegisterScene("Credits", () => Art(Obj("Credits").AddComponent<Credits>()));
+			Engine.RegisterScene("Tutorial", () => { Kongregate(); Art(Obj("Tutorial").AddComponent<Tutorial>()); });
+			Engine.RegisterScene("Credits", () => { Kongregate(); Art(Obj("Credits").AddComponent<Credits>()); });
 			Engine.RegisterScene("Camera_Perspective", BuildArena);
 			Engine.RegisterScene("Result_Screen", BuildResults);
 		}
@@ -105,9 +105,9 @@ namespace DrDNA.Example
 			spawner.doorWest = new Vector3(Left - 1.5f, 0, 0); spawner.doorEast = new Vector3(Right + 1.5f, 0, 0);
 			spawner.corner1 = new Vector3(Left + 1, 5, Upper - 1); spawner.corner2 = new Vector3(Right - 1, 5, Upper - 1);
 			spawner.corner3 = new Vector3(Left + 1, 5, Lower + 1); spawner.corner4 = new Vector3(Right - 1, 5, Lower + 1);
-			spawner.Monkey = creatures[Enemy.creatureType.Monkey];
-			spawner.Lizard = creatures[Enemy.creatureType.Frill];
-			spawner.Rabbit = creatures[Enemy.creatureType.Rabbit];
+			spawner.Monkey = Creatures[Enemy.creatureType.Monkey];
+			spawner.Lizard = Creatures[Enemy.creatureType.Frill];
+			spawner.Rabbit = Creatures[Enemy.creatureType.Rabbit];
 			spawner.monkeyThrowAddPerStage = 0.1f; spawner.lizardSpeedAddPerStage = 0.5f;
 			spawner.bunnyHopAddPerStage = 0.2f; spawner.dragonSpeedAddPerStage = 0.5f;
 			camera.AddComponent<soundScript>();
@@ -155,16 +155,16 @@ namespace DrDNA.Example
 			Bound(toss);
 			Trigger(monkeyToss, new Vector3(0.4f, 0.4f, 0.4f));
 
-			foreach (Enemy.creatureType type in Enum.GetValues(typeof(Enemy.creatureType))) creatures[type] = Creature(type);
+			foreach (Enemy.creatureType type in Enum.GetValues(typeof(Enemy.creatureType))) Creatures[type] = Creature(type);
 
 			bombBlast = Engine.Prefab("Bomb");
 			Bomb blast = bombBlast.AddComponent<Bomb>();
 			blast.bombPersistence = 1;
-			blast.Rabbit = creatures[Enemy.creatureType.Rabbit]; blast.Lizard = creatures[Enemy.creatureType.Frill];
-			blast.Monkey = creatures[Enemy.creatureType.Monkey]; blast.LizardRabbit = creatures[Enemy.creatureType.FrillRabbit];
-			blast.RabbitMonkey = creatures[Enemy.creatureType.RabbitMonkey]; blast.MonkeyLizard = creatures[Enemy.creatureType.MonkeyFrill];
-			blast.Blob = creatures[Enemy.creatureType.Blob]; blast.Dragon = creatures[Enemy.creatureType.Dragon];
-			blast.EvilDr = creatures[Enemy.creatureType.EvilScientist]; blast.Goo = goo;
+			blast.Rabbit = Creatures[Enemy.creatureType.Rabbit]; blast.Lizard = Creatures[Enemy.creatureType.Frill];
+			blast.Monkey = Creatures[Enemy.creatureType.Monkey]; blast.LizardRabbit = Creatures[Enemy.creatureType.FrillRabbit];
+			blast.RabbitMonkey = Creatures[Enemy.creatureType.RabbitMonkey]; blast.MonkeyLizard = Creatures[Enemy.creatureType.MonkeyFrill];
+			blast.Blob = Creatures[Enemy.creatureType.Blob]; blast.Dragon = Creatures[Enemy.creatureType.Dragon];
+			blast.EvilDr = Creatures[Enemy.creatureType.EvilScientist]; blast.Goo = goo;
 			bombBlast.AddComponent<SphereCollider>().radius = 2;
 			bombBlast.GetComponent<SphereCollider>().isTrigger = true;
 			bombBlast.AddComponent<Renderer>();

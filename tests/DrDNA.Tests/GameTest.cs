@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -16,15 +18,17 @@ namespace DrDNA.Tests
 	{
 		protected readonly StringWriter log = new StringWriter();
 
+		// The game's static fields as a new process has them (all plain values).
+		static readonly Dictionary<FieldInfo, object> firstValues = typeof(Enemy).Assembly.GetTypes()
+			.Where(t => !t.ContainsGenericParameters)
+			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			.Where(f => !f.IsLiteral && !f.IsInitOnly)
+			.ToDictionary(f => f, f => f.GetValue(null));
+
 		protected GameTest()
 		{
 			Engine.Reset();
-			foreach (Type t in typeof(Enemy).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
-			{
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-				if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
-			}
+			foreach (KeyValuePair<FieldInfo, object> field in firstValues) field.Key.SetValue(null, field.Value);
 			Engine.Output = log;
 			Scenes.Register();
 			Engine.LoadLevel("Start");
@@ -43,6 +47,28 @@ namespace DrDNA.Tests
 		protected void StartGame()
 		{
 			Play("mouse 800 275", "click", "mouse 500 75", "click");
+		}
+
+		// Nothing comes in by itself: the arena's spawners are switched off.
+		protected void Quiet()
+		{
+			Find<AnimalSpawner>("Main Camera").enabled = false;
+			Find<pickUpSpawner>("Pick-up Spawner").enabled = false;
+		}
+
+		// A creature from the example's prefabs, standing still at (x, z) unless given a speed.
+		protected static Enemy Put(Enemy.creatureType type, float x, float z, float speed = 0)
+		{
+			GameObject go = (GameObject)UnityEngine.Object.Instantiate(Scenes.Creatures[type], new Vector3(x, 0, z), Quaternion.identity);
+			Enemy enemy = go.GetComponent<Enemy>();
+			enemy.enemySpeed = speed;
+			return enemy;
+		}
+
+		// The pointer over the floor point (x, z).
+		protected static string At(float x, float z)
+		{
+			return string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", 500 + 50 * x, 312.5f + 50 * z);
 		}
 
 		protected static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }

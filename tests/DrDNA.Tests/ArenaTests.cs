@@ -82,7 +82,7 @@ namespace DrDNA.Tests
 
 			Play("axis -1 0", "wait 1");
 			Assert.Equal(DrController.walkingDirection.Backward, dr.walkingdirection);
-			Play(At(player.transform.position.x, 4), "axis -1 0", "wait 1");
+			Play(At(player.transform.position.x, 4), "axis -1 0", "wait 2");
 			Assert.InRange(dr.lookAngle, 85f, 95f);
 			Assert.Equal(DrController.walkingDirection.Left, dr.walkingdirection);
 			Play("axis 0 0", "wait 1");

@@ -13,33 +13,28 @@ namespace UnityEngine
 	public class Object
 	{
 		public string name;
-		internal bool destroyed;
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = (GameObject)original;
 			GameObject copy = Engine.Clone(source, null);
 			copy.name = source.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			Engine.Awaken(copy);
-			return original is GameObject ? copy : (Object)copy.GetComponent(original.GetType());
+			return copy;
 		}
 
 		// Takes effect at the end of the frame; from now on the object gets no message.
 		public static void Destroy(Object obj)
 		{
 			GameObject go = obj as GameObject;
-			if (go == null) { if (obj != null) obj.destroyed = true; return; }
+			if (go == null) return;
 			go.destroyed = true;
 			foreach (Transform child in go.transform.children) Destroy(child.gameObject);
 		}
 
-		public static void DontDestroyOnLoad(Object obj)
-		{
-			GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
-			go.keepOnLoad = true;
-		}
+		public static void DontDestroyOnLoad(Object obj) { ((GameObject)obj).keepOnLoad = true; }
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
@@ -52,7 +47,7 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 		public readonly Transform transform;
-		internal bool active = true, template, keepOnLoad;
+		internal bool active = true, template, keepOnLoad, destroyed;
 		internal readonly List<Component> components = new List<Component>();
 
 		public GameObject() : this("New Game Object") { }
@@ -64,8 +59,6 @@ namespace UnityEngine
 			components.Add(transform);
 			Engine.objects.Add(this);
 		}
-
-		public GameObject gameObject { get { return this; } }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -80,8 +73,8 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
+		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c)); }
+		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -116,7 +109,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return owner.GetComponent<Renderer>(); } }
 		public ParticleEmitter particleEmitter { get { return owner.GetComponent<ParticleEmitter>(); } }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
 	}
 
@@ -305,7 +297,7 @@ namespace UnityEngine
 		static void Sweep()
 		{
 			objects.RemoveAll(go => go.destroyed);
-			routines.RemoveAll(c => c.done || c.owner.destroyed || c.owner.gameObject.destroyed);
+			routines.RemoveAll(c => c.done || c.owner.gameObject.destroyed);
 		}
 
 		static List<MonoBehaviour> Scripts() { return Live().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList(); }
@@ -313,7 +305,7 @@ namespace UnityEngine
 		internal static bool Alive(Component c)
 		{
 			GameObject go = c.gameObject;
-			return !c.destroyed && !go.destroyed && go.active && !go.template && (!(c is Behaviour) || ((Behaviour)c).enabled);
+			return !go.destroyed && go.active && !go.template && (!(c is Behaviour) || ((Behaviour)c).enabled);
 		}
 
 		internal static void Advance(Coroutine c)
@@ -330,7 +322,7 @@ namespace UnityEngine
 		// Calls a script's callback by name, private ones too; an exception is printed and the frame goes on.
 		internal static void Send(Component c, string name, object arg = null)
 		{
-			if (!(c is MonoBehaviour) || c.destroyed || c.gameObject.destroyed) return;
+			if (!(c is MonoBehaviour) || c.gameObject.destroyed) return;
 			string key = c.GetType().FullName + "." + name;
 			MethodInfo m;
 			if (!methods.TryGetValue(key, out m))
@@ -364,7 +356,7 @@ namespace UnityEngine
 			copy.transform.localScale = source.transform.localScale;
 			foreach (Component c in source.components)
 			{
-				if (c is Transform || c.destroyed) continue;
+				if (c is Transform) continue;
 				Component n = (Component)Activator.CreateInstance(c.GetType());
 				n.owner = copy;
 				bool engine = c.GetType().Assembly == typeof(Engine).Assembly;

@@ -60,7 +60,7 @@ namespace UnityEngine
 		int value;
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { LayerMask m; m.value = v; return m; }
-		public static int NameToLayer(string name) { return name == "Ignore Raycast" ? 2 : name == "Default" ? 0 : -1; }
+		public static int NameToLayer(string name) { return name == "Ignore Raycast" ? 2 : 0; }
 	}
 
 	public static class Mathf

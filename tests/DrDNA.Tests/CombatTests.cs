@@ -101,20 +101,21 @@ namespace DrDNA.Tests
 			spawner.spawnRate = 1;
 			spawner.healthUpChance = 100;
 			GameObject player = GameObject.FindWithTag("Player");
+			void WalkOnto(string pack)
+			{
+				GameObject.Find(pack).transform.position = player.transform.position;
+				Play("wait 1");
+			}
 			DrController.playerHealth = 50;
 			Play("wait 61");
-			GameObject health = GameObject.Find("Health Pack(Clone)");
-			health.transform.position = player.transform.position;
-			Play("wait 1");
+			WalkOnto("Health Pack(Clone)");
 			Assert.Equal(75, DrController.playerHealth);
 			Assert.Equal(1, DrController.healthPackCount);
 
 			spawner.healthUpChance = 0;
 			spawner.lifeUpChance = 100;
 			Play("wait 60");
-			GameObject life = GameObject.Find("Life Pack(Clone)");
-			life.transform.position = player.transform.position;
-			Play("wait 1");
+			WalkOnto("Life Pack(Clone)");
 			Assert.Equal(4, DrController.Lives);
 			Assert.Equal(4, PlayerPrefs.GetInt("Max Lives"));
 

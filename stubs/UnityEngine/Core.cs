@@ -272,10 +272,10 @@ namespace UnityEngine
 			List<MonoBehaviour> scripts = Scripts();
 			foreach (MonoBehaviour s in scripts)
 				if (!s.started && Alive(s)) { s.started = true; Send(s, "Start"); }
+			Physics.Step();
 			foreach (MonoBehaviour s in scripts) if (Alive(s)) Send(s, "Update");
 			foreach (Coroutine c in routines.ToList())
 				if (c.frame < frameCount && Time.time >= c.resumeAt && Alive(c.owner)) Advance(c);
-			Physics.Step();
 			foreach (MonoBehaviour s in Scripts()) if (s.started && Alive(s)) Send(s, "OnGUI");
 			if (pendingLevel != null) { string level = pendingLevel; pendingLevel = null; LoadLevel(level); }
 			Sweep();

@@ -112,17 +112,22 @@ namespace DrDNA.Tests
 			Assert.Equal(75, DrController.playerHealth);
 			Assert.Equal(1, DrController.healthPackCount);
 
-			spawner.healthUpChance = 0;
-			spawner.lifeUpChance = 100;
-			Play("wait 60");
-			WalkOnto("Life Pack(Clone)");
-			Assert.Equal(4, DrController.Lives);
-			Assert.Equal(4, PlayerPrefs.GetInt("Max Lives"));
-
 			Play("wait 60");
 			spawner.enabled = false;
-			Assert.NotNull(GameObject.Find("Life Pack(Clone)"));
+			Assert.NotNull(GameObject.Find("Health Pack(Clone)"));
 			Play("wait 480");
+			Assert.Null(GameObject.Find("Health Pack(Clone)"));
+
+			// A life pack made where the doctor stands.
+			spawner.enabled = true;
+			spawner.healthUpChance = 0;
+			spawner.lifeUpChance = 100;
+			spawner.leftBound = spawner.rightBound = player.transform.position.x;
+			spawner.lowerBound = spawner.upperBound = player.transform.position.z;
+			Play("wait 61");
+			Assert.Equal(4, DrController.Lives);
+			Assert.Equal(4, PlayerPrefs.GetInt("Max Lives"));
+			Assert.Equal(1, DrController.lifePackCount);
 			Assert.Null(GameObject.Find("Life Pack(Clone)"));
 		}
 	}

@@ -57,5 +57,32 @@ namespace DrDNA.Tests
 			Play("wait 70");
 			Assert.Contains("ExternalCall kongregate.stats.submit Score 10", log.ToString());
 		}
+
+		[Fact]
+		public void ASecondGameInTheSameRunStartsAfresh()
+		{
+			StartGame();
+			Find<pickUpSpawner>("Pick-up Spawner").enabled = false;
+			Find<Interface>("Main Camera").timeElapsed = 59.9f;
+			Play("wait 130");
+			Enemy frill = Put(Enemy.creatureType.Frill, 3, 0);
+			Play("wait 1");
+			frill.StunMe(5);
+			frill.StartCoroutine("TrapMe");
+			Find<AnimalSpawner>("Main Camera").spawnRate = 0.05f;
+			Play("wait 120", "press Pause", "wait 1", "release Pause", "mouse 580 154", "click");
+
+			Play("mouse 800 275", "click");
+			Find<pickUpSpawner>("Pick-up Spawner").enabled = false;
+			Play("wait 130");
+			Assert.NotNull(GameObject.FindWithTag("Enemy"));
+			Find<Interface>("Main Camera").timeElapsed = 59.9f;
+			Play("wait 130");
+			Assert.NotNull(GameObject.Find("Block"));
+			Assert.Null(GameObject.Find("Block West"));
+			Engine.LoadLevel("Result_Screen");
+			Play("wait 1");
+			Assert.DoesNotContain("\"Sm 20x 1\"", Screen());
+		}
 	}
 }

@@ -148,6 +148,24 @@ public class DrController : MonoBehaviour
 		Score = 0;
 		Lives = 3;
 		healthPackCount = 0;
+		trappedRabbit = 0;
+		trappedFrill = 0;
+		trappedMonkey = 0;
+		trappedFrillRabbit = 0;
+		trappedRabbitMonkey = 0;
+		trappedMonkeyFrill = 0;
+		trappedBlob = 0;
+		trappedDragon = 0;
+		trappedEvilScientist = 0;
+		trappedRabbitBig = 0;
+		trappedFrillBig = 0;
+		trappedMonkeyBig = 0;
+		trappedFrillRabbitBig = 0;
+		trappedRabbitMonkeyBig = 0;
+		trappedMonkeyFrillBig = 0;
+		trappedBlobBig = 0;
+		trappedDragonBig = 0;
+		trappedEvilScientistBig = 0;
 		
 		DontDestroyOnLoad(gameObject);	
 		

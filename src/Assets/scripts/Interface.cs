@@ -81,6 +81,8 @@ public class Interface : MonoBehaviour
 		achieveScript = Camera.mainCamera.GetComponent<Achievements>();
 		StageObjects.Add(Stage2);
 		StageObjects.Add(Stage3);
+		currentStage = 1;
+		difficultyRating = 0;
 	}
 	
     void Update()

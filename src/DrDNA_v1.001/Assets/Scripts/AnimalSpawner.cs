@@ -16,6 +16,7 @@ public class AnimalSpawner : MonoBehaviour {
 
 	// Use this for initialization
 	private void Start () {
+		currentSpawnAmount = 0;
 		}
 	
 	// Update is called once per frame

@@ -58,6 +58,11 @@ namespace DrDNA.Example
 			Solid(Obj("Wall East", "Wall", new Vector3(Right + 0.5f, 0.5f, 0)), new Vector3(1, 3, 13));
 			Solid(Obj("Wall North", "Wall", new Vector3(0, 0.5f, Upper + 0.5f)), new Vector3(20, 3, 1));
 			Solid(Obj("Wall South", "Wall", new Vector3(0, 0.5f, Lower - 0.5f)), new Vector3(20, 3, 1));
+			// The level is closed beyond the doors: an animal that strays out goes too far (Enemy.Update) before these.
+			Solid(Obj("Outer Wall West", "Wall", new Vector3(Left - 7, 0.5f, 0)), new Vector3(1, 3, 26));
+			Solid(Obj("Outer Wall East", "Wall", new Vector3(Right + 7, 0.5f, 0)), new Vector3(1, 3, 26));
+			Solid(Obj("Outer Wall North", "Wall", new Vector3(0, 0.5f, Upper + 7)), new Vector3(33, 3, 1));
+			Solid(Obj("Outer Wall South", "Wall", new Vector3(0, 0.5f, Lower - 7)), new Vector3(33, 3, 1));
 			GameObject stage2 = Obj("Stage2");
 			Solid(Obj("Block", "Wall", new Vector3(0, 0.5f, 0), stage2.transform), new Vector3(1, 3, 3));
 			GameObject stage3 = Obj("Stage3");

@@ -89,6 +89,18 @@ namespace DrDNA.Tests
 		}
 
 		[Fact]
+		public void ASeekerLightOutsideTheArenaReachesItsDeadEnd()
+		{
+			Quiet();
+			Put(Enemy.creatureType.Monkey, 0, -7, 1.5f);
+			Play("wait 1");
+			GameObject light = GameObject.FindWithTag("Seeker");
+			Assert.NotNull(light);
+			Play("wait 60");
+			Assert.DoesNotContain(light, GameObject.FindGameObjectsWithTag("Seeker"));
+		}
+
+		[Fact]
 		public void BunniesHopAndDragonsStrikeUpClose()
 		{
 			Quiet();

@@ -34,6 +34,18 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children) Destroy(child.gameObject);
 		}
 
+		// As in Unity, a destroyed object, or a component of one, compares equal to null.
+		public static bool operator ==(Object a, Object b) { return ReferenceEquals(a, b) || Gone(a) && Gone(b); }
+		public static bool operator !=(Object a, Object b) { return !(a == b); }
+		public override bool Equals(object o) { return ReferenceEquals(this, o); }
+		public override int GetHashCode() { return base.GetHashCode(); }
+
+		static bool Gone(Object o)
+		{
+			GameObject go = o is Component ? ((Component)o).owner : o as GameObject;
+			return ReferenceEquals(o, null) || !ReferenceEquals(go, null) && go.destroyed;
+		}
+
 		public static void DontDestroyOnLoad(Object obj) { ((GameObject)obj).keepOnLoad = true; }
 
 		public static Object[] FindObjectsOfType(Type type)

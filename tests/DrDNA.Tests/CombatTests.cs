@@ -54,6 +54,18 @@ namespace DrDNA.Tests
 			Assert.Null(GameObject.Find("Monkey(Clone)"));
 			Assert.Equal(2, PlayerPrefs.GetInt("Max Combined"));
 			Assert.Equal(1, DrController.bombTally);
+
+			// An animal cleared away before the mutation takes no part in it.
+			Enemy frill = Put(Enemy.creatureType.Frill, -3, 1), monkey = Put(Enemy.creatureType.Monkey, -3, -1);
+			Play("wait 1");
+			frill.StunMe(10);
+			monkey.StunMe(10);
+			Object.Instantiate(GameObject.FindWithTag("Player").GetComponent<DrController>().bombPrefab.GetComponent<bombProjectile>().explosion, new Vector3(-3, 0, 0), Quaternion.identity);
+			Play("wait 10");
+			frill.DestroyMe();
+			Play("wait 40");
+			Assert.Null(GameObject.Find("MonkeyFrill(Clone)"));
+			Assert.NotNull(GameObject.Find("Monkey(Clone)"));
 		}
 
 		[Fact]

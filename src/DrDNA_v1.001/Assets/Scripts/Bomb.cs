@@ -59,6 +59,8 @@ public class Bomb : MonoBehaviour {
 
 	private void mutateThem(){
 		//function to mutate any enemies inside the bomb
+		//critters destroyed since they entered (trapped, cleared, combined by another bomb) take no part
+		Targets.RemoveAll(obj => obj == null);
 		foreach(GameObject obj in Targets){
 			FullTargets.Add(obj);
 		}

@@ -34,6 +34,11 @@ namespace DrDNA.Tests
 			Assert.Equal(20, CountTitles(page));
 			Play("mouse 75 180", "click", "wait 1");
 			Assert.DoesNotContain("actualAchievePage", Screen());
+
+			// Text before any colour can be seen, and an empty line keeps the height of the one before it.
+			new FormattedLabel(500, "plain\n[FS 16]a\n\nb").draw();
+			Assert.Contains("label (0, 0, 30, 12) \"plain\" #FFFFFF size 0", GUI.drawn);
+			Assert.Contains(GUI.drawn, call => call.StartsWith("label (0, 44, 8, 16) \"b\""));
 		}
 
 		static int CountTitles(string page)

@@ -3,8 +3,8 @@ using System.Globalization;
 using UnityEngine;
 
 // Draws text with inline commands: [c RRGGBB] or [c RRGGBBAA] sets the colour of what follows,
-// [FS n] its font size and [S n] puts n pixels of space before it. Lines end at \n and wrap at the width;
-// unknown commands are skipped.
+// [FS n] its font size and [S n] puts n pixels of space before it; text before any colour is white.
+// Lines end at \n and wrap at the width; unknown commands are skipped.
 public class FormattedLabel {
 
     private class Run {
@@ -19,7 +19,7 @@ public class FormattedLabel {
 
     public FormattedLabel(float width, string text) {
         _width = width;
-        Color color = new Color();
+        Color color = new Color(1, 1, 1, 1);
         int fontSize = 0;
         string pending = string.Empty;
         int i = 0;
@@ -73,10 +73,15 @@ public class FormattedLabel {
     }
 
     public void draw() {
-        float x = 0, y = 0, lineHeight = 0;
+        float x = 0, y = 0, lineHeight = 0, lastLineHeight = 0;
         foreach (Run run in _runs) {
             if (run.newLine) {
+                if (lineHeight == 0) {
+                    // an empty line is as high as the line before it
+                    lineHeight = lastLineHeight;
+                }
                 y += lineHeight;
+                lastLineHeight = lineHeight;
                 x = 0;
                 lineHeight = 0;
             } else if (run.text == null) {

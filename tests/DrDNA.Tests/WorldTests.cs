@@ -34,7 +34,7 @@ namespace DrDNA.Tests
 			Find<AnimalSpawner>("Main Camera").spawnRate = 0.05f;
 			Play("wait 120");
 			Enemy[] all = GameObject.FindGameObjectsWithTag("Enemy").Select(go => go.GetComponent<Enemy>()).ToArray();
-			Assert.Equal(9, all.Length);
+			Assert.Equal(8, all.Length);
 			Assert.Equal(3, all.Select(e => e.enemytype).Distinct().Count());
 			Assert.All(all.Where(e => e.enemytype == Enemy.enemyType.Lizard), e => Assert.Equal(3f, e.enemySpeed));
 			Assert.All(all.Where(e => e.enemytype == Enemy.enemyType.Bunny), e => Assert.Equal(1.4f, e.bunnyHopRate, 3));

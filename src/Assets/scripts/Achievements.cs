@@ -438,21 +438,21 @@ public class Achievements : MonoBehaviour
 		if(currentStage > tempScore)
 		{
 			PlayerPrefs.SetInt("Stages Survived",currentStage);
-			if(SurviveBronze == false && currentStage >= 6)
+			if(SurviveBronze == false && currentStage >= forSurviveBronze)
 			{
 				GameObject popUp = (GameObject)Instantiate(cheevoPop, new Vector3(0,0,0), Quaternion.identity);
 				achievePopUp popp = popUp.GetComponent<achievePopUp>();
 				popp.Cheevo = "Achieved:\n Survival Bronze!";
 				SurviveBronze = true;
 			}
-			if(SurviveSilver == false && currentStage >= 12)
+			if(SurviveSilver == false && currentStage >= forSurviveSilver)
 			{
 				GameObject popUp = (GameObject)Instantiate(cheevoPop, new Vector3(0,0,0), Quaternion.identity);
 				achievePopUp popp = popUp.GetComponent<achievePopUp>();
 				popp.Cheevo = "Achieved:\n Survival Silver!";
 				SurviveSilver = true;
 			}
-			if(SurviveGold == false && currentStage >= 18)
+			if(SurviveGold == false && currentStage >= forSurviveGold)
 			{
 				GameObject popUp = (GameObject)Instantiate(cheevoPop, new Vector3(0,0,0), Quaternion.identity);
 				achievePopUp popp = popUp.GetComponent<achievePopUp>();

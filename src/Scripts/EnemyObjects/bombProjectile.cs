@@ -50,11 +50,11 @@ public class bombProjectile : MonoBehaviour {
     }
 
     void Kaboom() {
-        Instantiate(explosion, transform.position, Quaternion.identity);
+        GameObject blast = (GameObject)Instantiate(explosion, transform.position, Quaternion.identity);
 
         Vector3 bombPos = new Vector3(this.transform.position.x, 1.5f, this.transform.position.z);
         Instantiate(explosionFX, bombPos, Quaternion.identity);
-        explosion.renderer.enabled = false;
+        blast.renderer.enabled = false;
         Destroy(gameObject);
     }
 }

@@ -24,7 +24,7 @@ public class AnimalSpawner : MonoBehaviour {
 		if(!Interface.isPaused){
 		spawnTimer += Time.deltaTime;
 		
-		if(spawnTimer >= spawnRate && currentSpawnAmount <= MaxSpawn){
+		if(spawnTimer >= spawnRate && currentSpawnAmount < MaxSpawn){
 
 			spawnAnimal(Random.Range(1,9),Random.Range(0,101));
 			currentSpawnAmount++;

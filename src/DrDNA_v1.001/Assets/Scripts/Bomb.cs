@@ -85,6 +85,10 @@ public class Bomb : MonoBehaviour {
 
 	private void spawnCreation(int n){
 		Vector3 fitsHere = new Vector3(betweenSpot.x,0f,betweenSpot.z);
+		if(n!=0){
+			//the new creature takes a spawn slot, as the ones it was made from did
+			AnimalSpawner.currentSpawnAmount ++;
+		}
 		if(n==0){
 			//spawn goo
 			Instantiate(Goo,fitsHere,Quaternion.identity);

@@ -60,7 +60,7 @@ namespace DrDNA.Tests
 			Play("wait 1");
 			frill.StunMe(10);
 			monkey.StunMe(10);
-			Object.Instantiate(GameObject.FindWithTag("Player").GetComponent<DrController>().bombPrefab.GetComponent<bombProjectile>().explosion, new Vector3(-3, 0, 0), Quaternion.identity);
+			Object.Instantiate(BombBlast(), new Vector3(-3, 0, 0), Quaternion.identity);
 			Play("wait 10");
 			frill.DestroyMe();
 			Play("wait 40");

@@ -65,6 +65,9 @@ namespace DrDNA.Tests
 			return enemy;
 		}
 
+		// The burst a DNA bomb leaves where it lands, from the doctor's bomb.
+		protected static GameObject BombBlast() { return GameObject.FindWithTag("Player").GetComponent<DrController>().bombPrefab.GetComponent<bombProjectile>().explosion; }
+
 		// The pointer over the floor point (x, z).
 		protected static string At(float x, float z)
 		{

@@ -38,7 +38,7 @@ namespace DrDNA.Tests
 			// Text before any colour can be seen, and an empty line keeps the height of the one before it.
 			new FormattedLabel(500, "plain\n[FS 16]a\n\nb").draw();
 			Assert.Contains("label (0, 0, 30, 12) \"plain\" #FFFFFF size 0", GUI.drawn);
-			Assert.Contains(GUI.drawn, call => call.StartsWith("label (0, 44, 8, 16) \"b\""));
+			Assert.Contains("label (0, 44, 8, 16) \"b\" #FFFFFF size 16", GUI.drawn);
 		}
 
 		static int CountTitles(string page)

@@ -27,7 +27,7 @@ namespace DrDNA.Tests
 				for (int i = 0; i < c.kinds.Length; i++) all.Add(Put(c.kinds[i], c.x, 3 + i - c.kinds.Length / 2f));
 			Play("wait 1");
 			foreach (Enemy e in all) e.StunMe(10);
-			GameObject blast = GameObject.FindWithTag("Player").GetComponent<DrController>().bombPrefab.GetComponent<bombProjectile>().explosion;
+			GameObject blast = BombBlast();
 			foreach (var c in cases) Object.Instantiate(blast, new Vector3(c.x, 0, 3), Quaternion.identity);
 			Play("wait 40");
 			foreach (var c in cases)

@@ -60,7 +60,7 @@ public class AnimalSpawner : MonoBehaviour {
 
 			GameObject tempSpawn = (GameObject)Instantiate(TheSpawn,doorNorth,Quaternion.identity);
 			Enemy TSpawnScript = tempSpawn.GetComponent<Enemy>();
-			(TSpawnScript).state=Enemy.State.Spawning;
+			TSpawnScript.state=Enemy.State.Spawning;
 			TSpawnScript.spawnmode=Enemy.spawnMode.North;
 			difficultyAdjust(TSpawnScript);
 		}
@@ -70,7 +70,7 @@ public class AnimalSpawner : MonoBehaviour {
 
 			GameObject tempSpawn = (GameObject)Instantiate(TheSpawn,doorWest,Quaternion.identity);
 			Enemy TSpawnScript = tempSpawn.GetComponent<Enemy>();
-			(TSpawnScript).state=Enemy.State.Spawning;
+			TSpawnScript.state=Enemy.State.Spawning;
 			TSpawnScript.spawnmode=Enemy.spawnMode.West;
 			difficultyAdjust(TSpawnScript);
 		}
@@ -80,7 +80,7 @@ public class AnimalSpawner : MonoBehaviour {
 
 			GameObject tempSpawn = (GameObject)Instantiate(TheSpawn,doorSouth,Quaternion.identity);
 			Enemy TSpawnScript= tempSpawn.GetComponent<Enemy>();
-			(TSpawnScript).state=Enemy.State.Spawning;
+			TSpawnScript.state=Enemy.State.Spawning;
 			TSpawnScript.spawnmode=Enemy.spawnMode.South;
 			difficultyAdjust(TSpawnScript);
 		}
@@ -89,7 +89,7 @@ public class AnimalSpawner : MonoBehaviour {
 			//this is the East door
 			GameObject tempSpawn = (GameObject)Instantiate(TheSpawn,doorEast,Quaternion.identity);
 			Enemy TSpawnScript = tempSpawn.GetComponent<Enemy>();
-			(TSpawnScript).state=Enemy.State.Spawning;
+			TSpawnScript.state=Enemy.State.Spawning;
 			TSpawnScript.spawnmode=Enemy.spawnMode.East;
 			difficultyAdjust(TSpawnScript);
 		}
@@ -97,28 +97,28 @@ public class AnimalSpawner : MonoBehaviour {
 		else if(spawnSlot==5){
 			GameObject tempSpawn = (GameObject)Instantiate(TheSpawn,corner1,Quaternion.identity);
 			Enemy TSpawnScript = tempSpawn.GetComponent<Enemy>();
-			(TSpawnScript).state=Enemy.State.Spawning;
+			TSpawnScript.state=Enemy.State.Spawning;
 			TSpawnScript.spawnmode=Enemy.spawnMode.Corner;
 			difficultyAdjust(TSpawnScript);
 		}
 		else if(spawnSlot==6){
 			GameObject tempSpawn = (GameObject)Instantiate(TheSpawn,corner2,Quaternion.identity);
 			Enemy TSpawnScript = tempSpawn.GetComponent<Enemy>();
-			(TSpawnScript).state=Enemy.State.Spawning;
+			TSpawnScript.state=Enemy.State.Spawning;
 			TSpawnScript.spawnmode=Enemy.spawnMode.Corner;
 			difficultyAdjust(TSpawnScript);
 		}
 		else if(spawnSlot==7){
 			GameObject tempSpawn = (GameObject)Instantiate(TheSpawn,corner3,Quaternion.identity);
 			Enemy TSpawnScript = tempSpawn.GetComponent<Enemy>();
-			(TSpawnScript).state=Enemy.State.Spawning;
+			TSpawnScript.state=Enemy.State.Spawning;
 			TSpawnScript.spawnmode=Enemy.spawnMode.Corner;
 			difficultyAdjust(TSpawnScript);
 		}
 		else if(spawnSlot==8){
 			GameObject tempSpawn = (GameObject)Instantiate(TheSpawn,corner4,Quaternion.identity);
 			Enemy TSpawnScript = tempSpawn.GetComponent<Enemy>();
-			(TSpawnScript).state=Enemy.State.Spawning;
+			TSpawnScript.state=Enemy.State.Spawning;
 			TSpawnScript.spawnmode=Enemy.spawnMode.Corner;
 			difficultyAdjust(TSpawnScript);
 		}

@@ -392,7 +392,7 @@ public class DrController : MonoBehaviour
 		{
 			if(Input.GetButtonDown("Pause"))
 			{
-				Interface iScript = Camera.mainCamera.GetComponent<Interface>() as Interface;
+				Interface iScript = Camera.mainCamera.GetComponent<Interface>();
 				
 				if(!Interface.isPaused){
 					iScript.Pause(true);
@@ -433,7 +433,7 @@ public class DrController : MonoBehaviour
 
 		if(otherObject.gameObject.tag == "Enemy")
 		{
-			Enemy enemyScript = otherObject.gameObject.GetComponent<Enemy>() as Enemy;
+			Enemy enemyScript = otherObject.gameObject.GetComponent<Enemy>();
 			
 			getHit(enemyScript.attackDamage);
 			

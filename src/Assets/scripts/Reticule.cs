@@ -55,7 +55,7 @@ public class Reticule : MonoBehaviour {
 						reticulePosition.x = hit2.point.x;
 						reticulePosition.z = hit2.point.z;
 					}
-			enemyScript.gameObject.layer = (int) enemyScript.mask;
+			enemyScript.gameObject.layer = enemyScript.mask;
 				}
 			}
 			else {

@@ -5,7 +5,7 @@ public class enemyAnimations : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	    enemy = GetComponent<Enemy>() as Enemy;
+	    enemy = GetComponent<Enemy>();
         SetAnimationProperties();
 	}
 	
